@@ -1,0 +1,405 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security;
+
+internal partial class Module1
+{
+    /// <summary>
+    /// The returned BSTR is unmanaged memory that the caller must release with SysFreeString.
+    /// </summary>
+    internal unsafe static char* ToBstr(string s)
+    {
+        IntPtr intPtr = Marshal.StringToBSTR(s);
+        return (char*)intPtr.ToPointer();
+    }
+
+    /// <summary>
+    /// The handle is a single pointer-sized slot that stores the native object address as an int.
+    /// This only holds for a 32-bit process.
+    /// </summary>
+    internal unsafe static Garlevik.chan_cfg_hdl* InitChanCfgHandle(Garlevik.chan_cfg_hdl* h, iw.chan_cfg* obj)
+    {
+        *(int*)h = (int)obj;
+        return h;
+    }
+
+    /// <summary>
+    /// Deletes whatever the handle points to without clearing the slot. The handle must not be
+    /// freed again or read afterwards.
+    /// </summary>
+    internal unsafe static void FreeChanCfgHandle(Garlevik.chan_cfg_hdl* h)
+    {
+        DeleteChanCfg((iw.chan_cfg*)(*(int*)h));
+    }
+
+    internal unsafe static iw.chan_cfg* DetachChanCfg(Garlevik.chan_cfg_hdl* h)
+    {
+        // Clears the handle before returning the pointer, so ownership moves to the caller and a
+        // later FreeChanCfgHandle passes 0 instead of deleting the object twice.
+        int num = *(int*)h;
+        *(int*)h = 0;
+        return (iw.chan_cfg*)num;
+    }
+
+    internal unsafe static iw.chan_cfg* GetChanCfg(Garlevik.chan_cfg_hdl* h)
+    {
+        return (iw.chan_cfg*)(*(int*)h);
+    }
+
+    internal unsafe static Garlevik.le_cfg_hdl* InitLeCfgHandle(Garlevik.le_cfg_hdl* h, iw.le_cfg* p)
+    {
+        *(int*)h = (int)p;
+        return h;
+    }
+
+    internal unsafe static void FreeLeCfgHandle(Garlevik.le_cfg_hdl* h)
+    {
+        DeleteLeCfg((iw.le_cfg*)(*(int*)h));
+    }
+
+    internal unsafe static iw.le_cfg* GetLeCfg(Garlevik.le_cfg_hdl* h)
+    {
+        return (iw.le_cfg*)(*(int*)h);
+    }
+
+    internal unsafe static iw.le_cfg* PeekLeCfg(Garlevik.le_cfg_hdl* h)
+    {
+        return (iw.le_cfg*)(*(int*)h);
+    }
+
+    internal unsafe static iw.le_cfg* DetachLeCfg(Garlevik.le_cfg_hdl* h)
+    {
+        // Same transfer of ownership as DetachChanCfg: the handle is zeroed and the caller must
+        // release the returned le_cfg.
+        int num = *(int*)h;
+        *(int*)h = 0;
+        return (iw.le_cfg*)num;
+    }
+
+    internal unsafe static iw.gps_coordinates* ToNativeGpsCoordinates(Garlevik.PeerGpsCoordinates mgmt)
+    {
+        iw.gps_coordinates* obj = NewGpsCoordinates();
+        *(int*)obj = mgmt.PeerID;
+        *(int*)((nint)obj + 4) = (mgmt.PeerGpsValidFlag ? 1 : 0);
+        *(int*)((nint)obj + 8) = mgmt.GpsLatitude;
+        *(int*)((nint)obj + 12) = mgmt.GpsLongitude;
+        return obj;
+    }
+
+    internal unsafe static iw.port_fwd_rule* ToNativePortFwdRule(Garlevik.PortFwdRule mgmt)
+    {
+        iw.port_fwd_rule* ptr = NewPortFwdRule();
+        *(int*)ptr = (int)mgmt.PortType;
+        *(short*)((nint)ptr + 4) = (short)mgmt.BeginPort;
+        *(short*)((nint)ptr + 6) = (short)mgmt.EndPort;
+        *(int*)((nint)ptr + 8) = (int)ToUInt32(mgmt.HostIP);
+        return ptr;
+    }
+
+    internal unsafe static iw.application_override_rule* ToNativeApplicationOverrideRule(Garlevik.ApplicationOverrideRule mgmt)
+    {
+        iw.application_override_rule* ptr = NewApplicationOverrideRule();
+        *(int*)ptr = (int)mgmt.PortType;
+        *(short*)((nint)ptr + 4) = (short)mgmt.UdpPort;
+        *(int*)((nint)ptr + 8) = (mgmt.DataCallConfirmedFlag ? 1 : 0);
+        *(sbyte*)((nint)ptr + 12) = (sbyte)mgmt.CompressedUdpHeaderType;
+        return ptr;
+    }
+
+    internal unsafe static iw.privacy_params* ToNativePrivacyParams(Garlevik.PrivacyParamsType mgmt)
+    {
+        iw.privacy_params* ptr = NewPrivacyParams();
+        // The BSTR written into the struct is not freed here. Its lifetime passes to the native
+        // privacy_params.
+        IntPtr intPtr = Marshal.StringToBSTR(mgmt.Name);
+        *(int*)ptr = (int)intPtr.ToPointer();
+        *(short*)((nint)ptr + 4) = (short)mgmt.PrivacyType;
+        *(sbyte*)((nint)ptr + 7) = (sbyte)mgmt.KeyId;
+        return ptr;
+    }
+
+    internal static string NextSiteListName()
+    {
+        // Returns the current counter, then advances it. The first call yields "Site List "
+        // followed by the starting value of ql. The increment is not synchronised across threads.
+        int num = ql;
+        ql++;
+        return string.Format("Site List {0}", num);
+    }
+
+    internal unsafe static iw.one_site_group_list* ToNativeGroupList(Garlevik.GroupListType mgmt)
+    {
+        iw.one_site_group_list* ptr;
+        iw.one_site_group_list* ptr2;
+        // 16 bytes covers the fields written below at offsets 0 to 15. The size must agree with
+        // the native one_site_group_list.
+        iw.one_site_group_list* intPtr = (iw.one_site_group_list*)@new(16u);
+        bool flag = false;
+        try
+        {
+            if (intPtr != null)
+            {
+                ptr = OneSiteGroupListCtor(intPtr);
+                flag = true;
+            }
+            else
+            {
+                ptr = null;
+                flag = true;
+            }
+
+            ptr2 = ptr;
+        }
+        finally
+        {
+            // flag is set on both branches once the constructor returns, so the raw block is
+            // deleted only if OneSiteGroupListCtor throws.
+            if (!flag)
+            {
+                delete(intPtr, 16u);
+            }
+        }
+
+        // If allocation returned null, ptr2 is null and these writes fault. Callers get no null
+        // check here.
+        IntPtr intPtr2 = Marshal.StringToBSTR(mgmt.Name);
+        *(int*)ptr2 = (int)intPtr2.ToPointer();
+        *(int*)((nint)ptr2 + 4) = (mgmt.WildcardFlag ? 1 : 0);
+        *(short*)((nint)ptr2 + 8) = (short)mgmt.GroupListFlagType;
+        *(short*)((nint)ptr2 + 10) = (short)mgmt.SlotGroupListType;
+        *(int*)((nint)ptr2 + 12) = (int)aap(mgmt.GroupRanges);
+        return ptr2;
+    }
+
+    internal unsafe static iw.port_fwd_rule_list* ToNativePortFwdRuleList(IList<Garlevik.PortFwdRule> mgmt)
+    {
+        iw.port_fwd_rule_list* ptr;
+        iw.port_fwd_rule_list* ptr2;
+        // The list object is 4 bytes, a single pointer-sized member on 32-bit.
+        iw.port_fwd_rule_list* intPtr = (iw.port_fwd_rule_list*)@new(4u);
+        bool flag = false;
+        try
+        {
+            if (intPtr != null)
+            {
+                ptr = PortFwdRuleListCtor(intPtr);
+                flag = true;
+            }
+            else
+            {
+                ptr = null;
+                flag = true;
+            }
+
+            ptr2 = ptr;
+        }
+        finally
+        {
+            if (!flag)
+            {
+                delete(intPtr, 4u);
+            }
+        }
+
+        iw.port_fwd_rule_list* intPtr2 = ptr2;
+        // Reserving mgmt.Count up front avoids repeated growth while adding. An empty list
+        // reserves 0 and returns an empty native list.
+        PortFwdRuleListReserve(ptr2, (uint)mgmt.Count);
+        using (IEnumerator<Garlevik.PortFwdRule> enumerator = mgmt.GetEnumerator())
+        {
+            while (enumerator.MoveNext())
+            {
+                Garlevik.PortFwdRule current = enumerator.Current;
+                // Each rule is 12 bytes: int port type, two shorts for the port range and an int
+                // host address. This matches the offsets written after construction.
+                iw.port_fwd_rule* intPtr3 = (iw.port_fwd_rule*)@new(12u);
+                iw.port_fwd_rule* result;
+                bool flag2 = false;
+                try
+                {
+                    if (intPtr3 != null)
+                    {
+                        result = PortFwdRuleCtor(intPtr3);
+                    }
+                    else
+                    {
+                        result = null;
+                    }
+
+                    flag2 = true;
+                }
+                finally
+                {
+                    // Releases the raw block only when PortFwdRuleCtor throws. Once constructed,
+                    // the rule is handed to the list by PortFwdRuleListAdd.
+                    if (!flag2)
+                    {
+                        delete(intPtr3, 12u);
+                    }
+                }
+
+                *(int*)result = (int)current.PortType;
+                *(short*)((nint)result + 4) = (short)current.BeginPort;
+                *(short*)((nint)result + 6) = (short)current.EndPort;
+                *(int*)((nint)result + 8) = (int)ToUInt32(current.HostIP);
+                PortFwdRuleListAdd(intPtr2, result);
+            }
+        }
+
+        return intPtr2;
+    }
+
+    internal static IPAddress ToIPAddress(uint addr)
+    {
+        // The native side holds addresses with the first octet in the high byte.
+        // HostToNetworkOrder puts it first in memory, which is what IPAddress(long) expects on
+        // little-endian hosts.
+        return new IPAddress((uint)IPAddress.HostToNetworkOrder((int)addr));
+    }
+
+    internal static uint ToUInt32(IPAddress ip)
+    {
+        byte[] addressBytes = ip.GetAddressBytes();
+        // Only IPv4 is accepted. A 16-byte IPv6 address throws CfgException instead of being
+        // truncated.
+        if (addressBytes.Length != 4)
+        {
+            throw new Garlevik.CfgException();
+        }
+
+        return ((((uint)addressBytes[0] << 8) | addressBytes[1]) << 8 | addressBytes[2]) << 8 | addressBytes[3];
+    }
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    internal unsafe static extern void CoTaskMemFree(void* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern iw.ICfgScrambler* MtrbAllocCfgScrambler();
+
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    internal unsafe static extern char* MtrbGetTuningFile(void* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    internal unsafe static extern void MtrbCloseIndexFile(void* p0);
+
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    internal unsafe static extern char* MtrbGetActCfgFile(void* p0);
+
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    internal unsafe static extern int MtrbOpenIndexFile(char* p0, void** p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern void SysFreeString(char* p0);
+
+    /// <summary>
+    /// Fills p1 with up to p2 string pointers and reports the count through p3. The return value is
+    /// an error code that can be named with MtrbGetErrorName.
+    /// </summary>
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    internal unsafe static extern int MtrbReturnCfgFilesList(char* p0, char** p1, uint p2, uint* p3);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern int MtrbCreateDefaultConfigIndex(char* p0, char* p1, char* p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    internal unsafe static extern int MtrbCheckIndexCfgFile(char* p0);
+
+    /// <summary>
+    /// The native constructors use thiscall: p0 is the object to construct in place, and the same
+    /// pointer is returned.
+    /// </summary>
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    internal unsafe static extern iw.port_fwd_rule* PortFwdRuleCtor(iw.port_fwd_rule* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern iw.port_fwd_rule_list* PortFwdRuleListCtor(iw.port_fwd_rule_list* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    internal unsafe static extern iw.one_site_group_list* OneSiteGroupListCtor(iw.one_site_group_list* p0);
+
+    /// <summary>
+    /// The C++ operator new is bound without DllImport. The size passed to delete must equal the
+    /// size allocated.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern void* @new(uint p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    internal unsafe static extern void PortFwdRuleListAdd(iw.port_fwd_rule_list* p0, iw.port_fwd_rule* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    internal unsafe static extern void PortFwdRuleListReserve(iw.port_fwd_rule_list* p0, uint p1);
+
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    internal unsafe static extern iw.privacy_params* NewPrivacyParams();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern iw.application_override_rule* NewApplicationOverrideRule();
+
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    internal unsafe static extern iw.port_fwd_rule* NewPortFwdRule();
+
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    internal unsafe static extern iw.gps_coordinates* NewGpsCoordinates();
+
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    internal unsafe static extern void DeleteLeCfg(iw.le_cfg* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern void DeleteChanCfg(iw.chan_cfg* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern char* MtrbGetErrorName(int p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern void delete(void* p0, uint p1);
+}
