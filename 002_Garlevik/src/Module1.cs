@@ -273,37 +273,37 @@ internal partial class Module1
         return ((((uint)addressBytes[0] << 8) | addressBytes[1]) << 8 | addressBytes[2]) << 8 | addressBytes[3];
     }
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("velrevia", EntryPoint = "CoTaskMemFree", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void CoTaskMemFree(void* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("velrevia", EntryPoint = "MtrbAllocCfgScrambler", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern iw.ICfgScrambler* MtrbAllocCfgScrambler();
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("velrevia", EntryPoint = "MtrbGetTuningFile", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern char* MtrbGetTuningFile(void* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("velrevia", EntryPoint = "MtrbCloseIndexFile", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void MtrbCloseIndexFile(void* p0);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("velrevia", EntryPoint = "MtrbGetActCfgFile", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern char* MtrbGetActCfgFile(void* p0);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("velrevia", EntryPoint = "MtrbOpenIndexFile", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern int MtrbOpenIndexFile(char* p0, void** p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("velrevia", EntryPoint = "SysFreeString", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern void SysFreeString(char* p0);
@@ -314,15 +314,15 @@ internal partial class Module1
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("velrevia", EntryPoint = "MtrbReturnCfgFilesList", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     internal unsafe static extern int MtrbReturnCfgFilesList(char* p0, char** p1, uint p2, uint* p3);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("velrevia", EntryPoint = "MtrbCreateDefaultConfigIndex", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern int MtrbCreateDefaultConfigIndex(char* p0, char* p1, char* p2);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("velrevia", EntryPoint = "MtrbCheckIndexCfgFile", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern int MtrbCheckIndexCfgFile(char* p0);
@@ -333,15 +333,15 @@ internal partial class Module1
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("velrevia", EntryPoint = "PortFwdRuleCtor", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     internal unsafe static extern iw.port_fwd_rule* PortFwdRuleCtor(iw.port_fwd_rule* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("velrevia", EntryPoint = "PortFwdRuleListCtor", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern iw.port_fwd_rule_list* PortFwdRuleListCtor(iw.port_fwd_rule_list* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("velrevia", EntryPoint = "OneSiteGroupListCtor", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern iw.one_site_group_list* OneSiteGroupListCtor(iw.one_site_group_list* p0);
@@ -354,47 +354,47 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern void* @new(uint p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("velrevia", EntryPoint = "PortFwdRuleListAdd", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void PortFwdRuleListAdd(iw.port_fwd_rule_list* p0, iw.port_fwd_rule* p1);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("velrevia", EntryPoint = "PortFwdRuleListReserve", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void PortFwdRuleListReserve(iw.port_fwd_rule_list* p0, uint p1);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("velrevia", EntryPoint = "NewPrivacyParams", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern iw.privacy_params* NewPrivacyParams();
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("velrevia", EntryPoint = "NewApplicationOverrideRule", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern iw.application_override_rule* NewApplicationOverrideRule();
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("velrevia", EntryPoint = "NewPortFwdRule", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     internal unsafe static extern iw.port_fwd_rule* NewPortFwdRule();
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("velrevia", EntryPoint = "NewGpsCoordinates", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     internal unsafe static extern iw.gps_coordinates* NewGpsCoordinates();
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("velrevia", EntryPoint = "DeleteLeCfg", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal unsafe static extern void DeleteLeCfg(iw.le_cfg* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("velrevia", EntryPoint = "DeleteChanCfg", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern void DeleteChanCfg(iw.chan_cfg* p0);
 
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [DllImport("velrevia", EntryPoint = "MtrbGetErrorName", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal unsafe static extern char* MtrbGetErrorName(int p0);

@@ -42,9 +42,6 @@ namespace fenvoVan
         {
 
             InitializeComponent();
-            // data is still null at this point, so BindData would throw unless PageData was
-            // assigned earlier. Binding normally happens in RegisterPageToConfigService.
-            BindData();
         }
 
         private void BindData()

@@ -35,7 +35,7 @@ namespace Garlevik {
                 string str = null;
                 // The native call returns a char pointer that is copied into a managed string at
                 // once; the pointer is never kept.
-                unsafe {str = new string(NativeMethods.VelreviaGetErrorName(m_err));}
+                unsafe {str = new string(Module1.MtrbGetErrorName(m_err));}
                 // Keeps this instance reachable until the native name lookup has returned.
                 GC.KeepAlive(this);
                 return str;
@@ -112,10 +112,10 @@ namespace Garlevik {
             iw.slot_group_list* ranges = ntv->grplist;
             // The range count and each range come from the native list; ranges keep the native
             // order.
-            int n = (int)NativeMethods.VelreviaGetGroupRangeCount(ranges);
+            int n = (int)Module1.VelreviaGetGroupRangeCount(ranges);
             GroupRanges = new List<GroupRange>(n);
             for (int i = 0; i < n; ++i) {
-                GroupRanges.Add(new GroupRange(NativeMethods.VelreviaGetGroupRange(ranges, (uint)i)));
+                GroupRanges.Add(new GroupRange(Module1.VelreviaGetGroupRange(ranges, (uint)i)));
             }
             GC.KeepAlive(this);
         }

@@ -1,0 +1,9 @@
+namespace fenvoVan
+{
+    /// <summary>
+    /// The data of a parent page, whose child pages hold their own data.
+    /// </summary>
+    public class ParentPageData : PageDataModel
+    {
+    }
+}
