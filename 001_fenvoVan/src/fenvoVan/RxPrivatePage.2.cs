@@ -13,6 +13,7 @@ namespace fenvoVan
     public partial class RxPrivatePage : ConfigviewTemplate
     {
         private RxPrivate data;
+        private object validatedValue;
 
         public RxPrivatePage(ResourceHandler rh)
         {
@@ -65,7 +66,7 @@ namespace fenvoVan
                 {
                     // Always removes SelectedRows[0] rather than the loop variable, because each
                     // removal shrinks SelectedRows; the loop only sets how many removals happen.
-                    RXPrivateRange_Grid.Rows.Remove(RXPrivateRange_Grid.SelectedRows[0]);
+                    data.DeleteRow(RXPrivateRange_Grid.SelectedRows[0].Index);
                 }
                 // After deletion the current row, if any, is reselected so a follow-up Delete has
                 // a target.
@@ -134,6 +135,24 @@ namespace fenvoVan
                 // empty string.
                 RXPrivateRange_Grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = "";
             }
+        }
+
+        private void RXPrivateRange_Grid_CellValidated(object sender, DataGridViewCellEventArgs e)
+        {
+            validatedValue = RXPrivateRange_Grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+        }
+
+        private void RXPrivateRange_Grid_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+        {
+            // Mono's grid commits the edited text after CellValidating, over the value set there.
+            RXPrivateRange_Grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = validatedValue;
+        }
+
+        private void RXPrivateRange_Grid_RowLeave(object sender, DataGridViewCellEventArgs e)
+        {
+            // Mono's grid raises RowLeave where RowValidating is due, but never RowValidating.
+            if (e.RowIndex < RXPrivateRange_Grid.Rows.Count)
+                RXPrivateRange_Grid_RowValidating(sender, new DataGridViewCellCancelEventArgs(e.ColumnIndex, e.RowIndex));
         }
 
         private void RXPrivateRange_Grid_RowValidating(object sender, DataGridViewCellCancelEventArgs e)

@@ -111,6 +111,9 @@ namespace fenvoVan
             this.RXPrivateRange_Grid.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.RXPrivateRange_Grid_CellValidating);
             this.RXPrivateRange_Grid.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.RXPrivateRange_Grid_EditingControlShowing);
             this.RXPrivateRange_Grid.RowValidating += new DataGridViewCellCancelEventHandler(this.RXPrivateRange_Grid_RowValidating);
+            this.RXPrivateRange_Grid.CellValidated += new DataGridViewCellEventHandler(this.RXPrivateRange_Grid_CellValidated);
+            this.RXPrivateRange_Grid.CellEndEdit += new DataGridViewCellEventHandler(this.RXPrivateRange_Grid_CellEndEdit);
+            this.RXPrivateRange_Grid.RowLeave += new DataGridViewCellEventHandler(this.RXPrivateRange_Grid_RowLeave);
             //
             // privateCallIDBeginDataGridViewTextBoxColumn
             //
