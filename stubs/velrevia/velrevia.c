@@ -11,11 +11,10 @@ typedef struct { int32_t group_begin; int32_t group_end; } group_range;
 typedef struct { uint32_t count; group_range *ranges; } slot_group_list;
 typedef struct { uint8_t key; } cfg_scrambler;
 
-enum { CFG_OK = 0, CFG_ERR_INVALID_ARG = 1, CFG_ERR_SCRAMBLE = 4096 };
+enum { CFG_OK = 0, CFG_ERR_SCRAMBLE = 4096 };
 
 static const struct { int code; const char16_t *name; } error_names[] = {
     { CFG_OK, u"CFG_OK" },
-    { CFG_ERR_INVALID_ARG, u"CFG_ERR_INVALID_ARG" },
     { CFG_ERR_SCRAMBLE, u"CFG_ERR_SCRAMBLE" },
 };
 
@@ -29,19 +28,18 @@ const char16_t *MtrbGetErrorName(int code)
 
 uint32_t VelreviaGetGroupRangeCount(const slot_group_list *list)
 {
-    return list ? list->count : 0;
+    return list->count;
 }
 
 group_range *VelreviaGetGroupRange(const slot_group_list *list, uint32_t index)
 {
-    return list && index < list->count ? &list->ranges[index] : NULL;
+    return index < list->count ? &list->ranges[index] : NULL;
 }
 
 cfg_scrambler *MtrbAllocCfgScrambler(void)
 {
     cfg_scrambler *s = malloc(sizeof *s);
-    if (s)
-        s->key = 0xA5;
+    s->key = 0xA5;
     return s;
 }
 
@@ -49,8 +47,6 @@ cfg_scrambler *MtrbAllocCfgScrambler(void)
 int VelreviaCfgScramble(cfg_scrambler *s, uint8_t *out, uint32_t out_len, uint32_t *written,
                         const uint8_t *in, uint32_t in_len)
 {
-    if (!s || !written)
-        return CFG_ERR_INVALID_ARG;
     *written = 0;
     if (in_len > out_len)
         return CFG_ERR_SCRAMBLE;

@@ -8,20 +8,8 @@ namespace fenvoVan
     public class PageDataModel : DataModel
     {
         protected ParentPageData parentPage;
-        private string pageName;
 
-        public string PageName
-        {
-            get { return pageName; }
-            set
-            {
-                if (this.pageName != value)
-                {
-                    this.pageName = value;
-                    this.OnPropertyChanged("PageName");
-                }
-            }
-        }
+        public string PageName { get; set; }
 
         public bool IsModified { get; private set; }
 
