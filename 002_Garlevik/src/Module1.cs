@@ -91,11 +91,12 @@ internal partial class Module1
 
     internal unsafe static iw.port_fwd_rule* ToNativePortFwdRule(Garlevik.PortFwdRule mgmt)
     {
+        uint hostIp = ToUInt32(mgmt.HostIP);
         iw.port_fwd_rule* ptr = NewPortFwdRule();
         *(int*)ptr = (int)mgmt.PortType;
         *(short*)((nint)ptr + 4) = (short)mgmt.BeginPort;
         *(short*)((nint)ptr + 6) = (short)mgmt.EndPort;
-        *(int*)((nint)ptr + 8) = (int)ToUInt32(mgmt.HostIP);
+        *(int*)((nint)ptr + 8) = (int)hostIp;
         return ptr;
     }
 
@@ -176,6 +177,13 @@ internal partial class Module1
 
     internal unsafe static iw.port_fwd_rule_list* ToNativePortFwdRuleList(IList<Garlevik.PortFwdRule> mgmt)
     {
+        // Every host address is converted before anything is allocated, so that an address
+        // ToUInt32 refuses throws with no rule or list left behind.
+        foreach (Garlevik.PortFwdRule rule in mgmt)
+        {
+            ToUInt32(rule.HostIP);
+        }
+
         iw.port_fwd_rule_list* ptr;
         iw.port_fwd_rule_list* ptr2;
         // The list object is 4 bytes, a single pointer-sized member on 32-bit.

@@ -84,6 +84,10 @@ namespace fenvoVan
                         font,
                         brush,
                         e.Bounds);
+                if (font != e.Font)
+                {
+                    font.Dispose();
+                }
                 
             }
         }

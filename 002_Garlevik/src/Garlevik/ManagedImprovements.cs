@@ -520,11 +520,13 @@ namespace Garlevik {
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            // The native scrambler is freed only on an explicit Dispose; the false path frees
-            // nothing.
-            if (disposing) {
-                VelreviaFreeCfgScrambler();
-            }
+            // The native scrambler is freed on an explicit Dispose and by the finalizer alike.
+            VelreviaFreeCfgScrambler();
+        }
+
+        ~CfgScrambler()
+        {
+            Dispose(false);
         }
 
         public void Dispose()
