@@ -6,9 +6,9 @@ using System.Security;
 
 internal partial class Module1
 {
-    internal static int ql = 1;
+    internal static int siteListNumber = 1;
 
-    internal unsafe static iw.slot_group_list* aap(IList<Garlevik.GroupRange> ranges)
+    internal unsafe static iw.slot_group_list* ToNativeSlotGroupList(IList<Garlevik.GroupRange> ranges)
     {
         iw.slot_group_list* list = (iw.slot_group_list*)Marshal.AllocHGlobal(sizeof(iw.slot_group_list));
         list->count = (uint)ranges.Count;

@@ -12,8 +12,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static char* ToBstr(string s)
     {
-        IntPtr intPtr = Marshal.StringToBSTR(s);
-        return (char*)intPtr.ToPointer();
+        return (char*)Marshal.StringToBSTR(s).ToPointer();
     }
 
     /// <summary>
@@ -125,54 +124,50 @@ internal partial class Module1
     internal static string NextSiteListName()
     {
         // Returns the current counter, then advances it. The first call yields "Site List "
-        // followed by the starting value of ql. The increment is not synchronised across threads.
-        int num = ql;
-        ql++;
-        return string.Format("Site List {0}", num);
+        // followed by the starting value of siteListNumber. The increment is not synchronised
+        // across threads.
+        return string.Format("Site List {0}", siteListNumber++);
     }
 
     internal unsafe static iw.one_site_group_list* ToNativeGroupList(Garlevik.GroupListType mgmt)
     {
-        iw.one_site_group_list* ptr;
-        iw.one_site_group_list* ptr2;
+        iw.one_site_group_list* list;
         // 16 bytes covers the fields written below at offsets 0 to 15. The size must agree with
         // the native one_site_group_list.
-        iw.one_site_group_list* intPtr = (iw.one_site_group_list*)@new(16u);
-        bool flag = false;
+        iw.one_site_group_list* block = (iw.one_site_group_list*)@new(16u);
+        bool constructed = false;
         try
         {
-            if (intPtr != null)
+            if (block != null)
             {
-                ptr = OneSiteGroupListCtor(intPtr);
-                flag = true;
+                list = OneSiteGroupListCtor(block);
+                constructed = true;
             }
             else
             {
-                ptr = null;
-                flag = true;
+                list = null;
+                constructed = true;
             }
-
-            ptr2 = ptr;
         }
         finally
         {
-            // flag is set on both branches once the constructor returns, so the raw block is
-            // deleted only if OneSiteGroupListCtor throws.
-            if (!flag)
+            // constructed is set on both branches once the constructor returns, so the raw block
+            // is deleted only if OneSiteGroupListCtor throws.
+            if (!constructed)
             {
-                delete(intPtr, 16u);
+                delete(block, 16u);
             }
         }
 
-        // If allocation returned null, ptr2 is null and these writes fault. Callers get no null
+        // If allocation returned null, list is null and these writes fault. Callers get no null
         // check here.
-        IntPtr intPtr2 = Marshal.StringToBSTR(mgmt.Name);
-        *(int*)ptr2 = (int)intPtr2.ToPointer();
-        *(int*)((nint)ptr2 + 4) = (mgmt.WildcardFlag ? 1 : 0);
-        *(short*)((nint)ptr2 + 8) = (short)mgmt.GroupListFlagType;
-        *(short*)((nint)ptr2 + 10) = (short)mgmt.SlotGroupListType;
-        *(int*)((nint)ptr2 + 12) = (int)aap(mgmt.GroupRanges);
-        return ptr2;
+        IntPtr name = Marshal.StringToBSTR(mgmt.Name);
+        *(int*)list = (int)name.ToPointer();
+        *(int*)((nint)list + 4) = (mgmt.WildcardFlag ? 1 : 0);
+        *(short*)((nint)list + 8) = (short)mgmt.GroupListFlagType;
+        *(short*)((nint)list + 10) = (short)mgmt.SlotGroupListType;
+        *(int*)((nint)list + 12) = (int)ToNativeSlotGroupList(mgmt.GroupRanges);
+        return list;
     }
 
     internal unsafe static iw.port_fwd_rule_list* ToNativePortFwdRuleList(IList<Garlevik.PortFwdRule> mgmt)
@@ -184,80 +179,72 @@ internal partial class Module1
             ToUInt32(rule.HostIP);
         }
 
-        iw.port_fwd_rule_list* ptr;
-        iw.port_fwd_rule_list* ptr2;
+        iw.port_fwd_rule_list* list;
         // The list object is 4 bytes, a single pointer-sized member on 32-bit.
-        iw.port_fwd_rule_list* intPtr = (iw.port_fwd_rule_list*)@new(4u);
-        bool flag = false;
+        iw.port_fwd_rule_list* block = (iw.port_fwd_rule_list*)@new(4u);
+        bool constructed = false;
         try
         {
-            if (intPtr != null)
+            if (block != null)
             {
-                ptr = PortFwdRuleListCtor(intPtr);
-                flag = true;
+                list = PortFwdRuleListCtor(block);
+                constructed = true;
             }
             else
             {
-                ptr = null;
-                flag = true;
+                list = null;
+                constructed = true;
             }
-
-            ptr2 = ptr;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                delete(intPtr, 4u);
+                delete(block, 4u);
             }
         }
 
-        iw.port_fwd_rule_list* intPtr2 = ptr2;
         // Reserving mgmt.Count up front avoids repeated growth while adding. An empty list
         // reserves 0 and returns an empty native list.
-        PortFwdRuleListReserve(ptr2, (uint)mgmt.Count);
-        using (IEnumerator<Garlevik.PortFwdRule> enumerator = mgmt.GetEnumerator())
+        PortFwdRuleListReserve(list, (uint)mgmt.Count);
+        foreach (Garlevik.PortFwdRule current in mgmt)
         {
-            while (enumerator.MoveNext())
+            // Each rule is 12 bytes: int port type, two shorts for the port range and an int
+            // host address. This matches the offsets written after construction.
+            iw.port_fwd_rule* ruleBlock = (iw.port_fwd_rule*)@new(12u);
+            iw.port_fwd_rule* result;
+            bool ruleConstructed = false;
+            try
             {
-                Garlevik.PortFwdRule current = enumerator.Current;
-                // Each rule is 12 bytes: int port type, two shorts for the port range and an int
-                // host address. This matches the offsets written after construction.
-                iw.port_fwd_rule* intPtr3 = (iw.port_fwd_rule*)@new(12u);
-                iw.port_fwd_rule* result;
-                bool flag2 = false;
-                try
+                if (ruleBlock != null)
                 {
-                    if (intPtr3 != null)
-                    {
-                        result = PortFwdRuleCtor(intPtr3);
-                    }
-                    else
-                    {
-                        result = null;
-                    }
-
-                    flag2 = true;
+                    result = PortFwdRuleCtor(ruleBlock);
                 }
-                finally
+                else
                 {
-                    // Releases the raw block only when PortFwdRuleCtor throws. Once constructed,
-                    // the rule is handed to the list by PortFwdRuleListAdd.
-                    if (!flag2)
-                    {
-                        delete(intPtr3, 12u);
-                    }
+                    result = null;
                 }
 
-                *(int*)result = (int)current.PortType;
-                *(short*)((nint)result + 4) = (short)current.BeginPort;
-                *(short*)((nint)result + 6) = (short)current.EndPort;
-                *(int*)((nint)result + 8) = (int)ToUInt32(current.HostIP);
-                PortFwdRuleListAdd(intPtr2, result);
+                ruleConstructed = true;
             }
+            finally
+            {
+                // Releases the raw block only when PortFwdRuleCtor throws. Once constructed,
+                // the rule is handed to the list by PortFwdRuleListAdd.
+                if (!ruleConstructed)
+                {
+                    delete(ruleBlock, 12u);
+                }
+            }
+
+            *(int*)result = (int)current.PortType;
+            *(short*)((nint)result + 4) = (short)current.BeginPort;
+            *(short*)((nint)result + 6) = (short)current.EndPort;
+            *(int*)((nint)result + 8) = (int)ToUInt32(current.HostIP);
+            PortFwdRuleListAdd(list, result);
         }
 
-        return intPtr2;
+        return list;
     }
 
     internal static IPAddress ToIPAddress(uint addr)
