@@ -332,7 +332,7 @@ namespace Garlevik {
             PortType = (PortForwardingTypeEnum)(obj->port_type);
             BeginPort = obj->port_begin;
             EndPort = obj->port_end;
-            uint ipv4 = (uint)(obj->ipv4);
+            uint ipv4 = obj->ipv4;
             // ipv4 holds the address in host order; HostToNetworkOrder swaps it so
             // IPAddress(long), which reads its argument as network-order bytes, gets the right
             // dotted form. The casts through int and uint keep addresses with the top bit set from

@@ -28,7 +28,7 @@ namespace fenvoVan
     public override void RegisterPageToConfigService()
     {
       // The page is registered under this fixed key.
-      ConfigService.GetConfigService().RegisterPage((ConfigviewTemplate) this, "RXPRIVATEHEADPAGE");
+      ConfigService.GetConfigService().RegisterPage(this, "RXPRIVATEHEADPAGE");
     }
 
     protected override void Dispose(bool disposing)
@@ -54,7 +54,7 @@ namespace fenvoVan
       this.AutoScaleDimensions = new SizeF(96f, 96f);
       this.AutoScaleMode = AutoScaleMode.Dpi;
       this.BackColor = SystemColors.Window;
-      this.Controls.Add((Control) this.LBL_RXPrivateHeadpage);
+      this.Controls.Add(this.LBL_RXPrivateHeadpage);
       this.TabStop = false;
       this.Name = "RXPrivateHeadPage";
       this.Size = new Size(588, 252);

@@ -22,7 +22,7 @@ namespace fenvoVan
       {
         this.zeroText = value;
         // Only rewrite Text while at zero; at any other value the number stays displayed.
-        if (this.Value == new Decimal(0))
+        if (this.Value == Decimal.Zero)
           this.Text = value != null ? value : "0";
         if (!this.AutoSize)
           return;
@@ -33,12 +33,12 @@ namespace fenvoVan
 
     protected override void UpdateEditText()
     {
-      this.Text = this.Value == new Decimal(0) ? this.ZeroText : this.Value.ToString();
+      this.Text = this.Value == Decimal.Zero ? this.ZeroText : this.Value.ToString();
     }
 
     public override void UpButton()
     {
-      if (this.Increment == new Decimal(1))
+      if (this.Increment == Decimal.One)
       {
         this.Value = this.Value == this.Maximum ? this.Minimum : this.Value + this.Increment;
       }
@@ -54,7 +54,7 @@ namespace fenvoVan
 
     public override void DownButton()
     {
-      if (this.Increment == new Decimal(1))
+      if (this.Increment == Decimal.One)
       {
         this.Value = this.Value == this.Minimum ? this.Maximum : this.Value - this.Increment;
       }
