@@ -25,24 +25,24 @@ internal partial class Module1
     [DllImport("velrevia", EntryPoint = "VelreviaGetGroupRangeCount", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal unsafe static extern uint VelreviaGetGroupRangeCount(iw.slot_group_list* p0);
+    internal unsafe static extern uint VelreviaGetGroupRangeCount(iw.slot_group_list* list);
 
     [DllImport("velrevia", EntryPoint = "VelreviaGetGroupRange", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal unsafe static extern iw.group_range* VelreviaGetGroupRange(iw.slot_group_list* p0, uint p1);
+    internal unsafe static extern iw.group_range* VelreviaGetGroupRange(iw.slot_group_list* list, uint index);
 
     /// <summary>
-    /// Writes p4, scrambled, into p1 of p2 bytes and reports the count through p3. The return value
-    /// is an error code that can be named with MtrbGetErrorName.
+    /// Writes input, scrambled, into output and reports the count through written. The return
+    /// value is an error code that can be named with MtrbGetErrorName.
     /// </summary>
     [DllImport("velrevia", EntryPoint = "VelreviaCfgScramble", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal unsafe static extern int VelreviaCfgScramble(iw.ICfgScrambler* p0, byte* p1, uint p2, uint* p3, byte* p4, uint p5);
+    internal unsafe static extern int VelreviaCfgScramble(iw.ICfgScrambler* scrambler, byte* output, uint outputSize, uint* written, byte* input, uint inputSize);
 
     [DllImport("velrevia", EntryPoint = "VelreviaFreeCfgScrambler", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal unsafe static extern void VelreviaFreeCfgScrambler(iw.ICfgScrambler* p0);
+    internal unsafe static extern void VelreviaFreeCfgScrambler(iw.ICfgScrambler* scrambler);
 }

@@ -323,23 +323,23 @@ internal partial class Module1
     internal unsafe static extern int MtrbCheckIndexCfgFile(char* p0);
 
     /// <summary>
-    /// The native constructors use thiscall: p0 is the object to construct in place, and the same
+    /// The native constructors use thiscall: obj is the object to construct in place, and the same
     /// pointer is returned.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [DllImport("velrevia", EntryPoint = "PortFwdRuleCtor", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-    internal unsafe static extern iw.port_fwd_rule* PortFwdRuleCtor(iw.port_fwd_rule* p0);
+    internal unsafe static extern iw.port_fwd_rule* PortFwdRuleCtor(iw.port_fwd_rule* obj);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [DllImport("velrevia", EntryPoint = "PortFwdRuleListCtor", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern iw.port_fwd_rule_list* PortFwdRuleListCtor(iw.port_fwd_rule_list* p0);
+    internal unsafe static extern iw.port_fwd_rule_list* PortFwdRuleListCtor(iw.port_fwd_rule_list* obj);
 
     [DllImport("velrevia", EntryPoint = "OneSiteGroupListCtor", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal unsafe static extern iw.one_site_group_list* OneSiteGroupListCtor(iw.one_site_group_list* p0);
+    internal unsafe static extern iw.one_site_group_list* OneSiteGroupListCtor(iw.one_site_group_list* obj);
 
     /// <summary>
     /// The C++ operator new is bound without DllImport. The size passed to delete must equal the
@@ -347,17 +347,17 @@ internal partial class Module1
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern void* @new(uint p0);
+    internal unsafe static extern void* @new(uint size);
 
     [DllImport("velrevia", EntryPoint = "PortFwdRuleListAdd", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal unsafe static extern void PortFwdRuleListAdd(iw.port_fwd_rule_list* p0, iw.port_fwd_rule* p1);
+    internal unsafe static extern void PortFwdRuleListAdd(iw.port_fwd_rule_list* list, iw.port_fwd_rule* rule);
 
     [DllImport("velrevia", EntryPoint = "PortFwdRuleListReserve", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal unsafe static extern void PortFwdRuleListReserve(iw.port_fwd_rule_list* p0, uint p1);
+    internal unsafe static extern void PortFwdRuleListReserve(iw.port_fwd_rule_list* list, uint count);
 
     [SuppressUnmanagedCodeSecurity]
     [DllImport("velrevia", EntryPoint = "NewPrivacyParams", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
@@ -382,19 +382,19 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     [DllImport("velrevia", EntryPoint = "DeleteLeCfg", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal unsafe static extern void DeleteLeCfg(iw.le_cfg* p0);
+    internal unsafe static extern void DeleteLeCfg(iw.le_cfg* cfg);
 
     [DllImport("velrevia", EntryPoint = "DeleteChanCfg", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern void DeleteChanCfg(iw.chan_cfg* p0);
+    internal unsafe static extern void DeleteChanCfg(iw.chan_cfg* cfg);
 
     [DllImport("velrevia", EntryPoint = "MtrbGetErrorName", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern char* MtrbGetErrorName(int p0);
+    internal unsafe static extern char* MtrbGetErrorName(int err);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern void delete(void* p0, uint p1);
+    internal unsafe static extern void delete(void* block, uint size);
 }
